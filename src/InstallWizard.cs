@@ -187,11 +187,11 @@ namespace EPiServer.Install
         private void InstallWizard_FinishClicked(object sender, EventArgs e)
         {
             // Remove the installation files if they're still here.
-            if (Directory.Exists(@"Setup Data\"))
+            if (Directory.Exists("Setup Data"))
                 try
                 {
                     // Failures are ignored so that finishing always completes.
-                    Directory.Delete(@"Setup Data\", true);
+                    Directory.Delete("Setup Data", true);
                 }
                 catch
                 {
