@@ -73,9 +73,9 @@ namespace EPiServer.Install
 			this.panelStep.Location = new System.Drawing.Point(0, 66);
 			this.panelStep.Size = new System.Drawing.Size(488, 262);
 			// 
-			// manager
+			// InstallWizard
 			// 
-			this.AllowClose = default(AllowClose);
+			this.AllowClose = AllowClose.Ask;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(488, 368);
 			this.FirstStepName = "packages";
